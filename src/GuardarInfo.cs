@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GuardarInfo : MonoBehaviour
+{
+    //Indica si el menu lateral esta apagado
+    public bool menuapagado;
+}
