@@ -90,7 +90,7 @@ public class LookAtOneAxis : MonoBehaviour
         // viewing the model without the marker.
         CamaraRA.transform.parent = Pivote.transform;
         CamaraRA.transform.localPosition = new Vector3(0, 0, -113.6f);
-        CamaraRA.transform.localRotation = new Quaternion(0, 0, 0, 0);
+        CamaraRA.transform.localRotation = Quaternion.identity;
         ImageTarget.SetActive(false);
         Observador.SetActive(true);
         Look();

@@ -87,11 +87,11 @@ public class Transform : Component
     public Vector3 localPosition { get; set; }
     Quaternion local = Quaternion.identity;
 
-    // A rotation that is set is normalized; an all-zero one counts as no rotation
+    // A rotation that is set is normalized
     public Quaternion localRotation
     {
         get => local;
-        set { N.Quaternion q = value; local = q.Length() == 0 ? Quaternion.identity : N.Quaternion.Normalize(q); }
+        set => local = N.Quaternion.Normalize(value);
     }
     public Vector3 position
     {

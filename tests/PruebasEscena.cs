@@ -70,6 +70,7 @@ public class PruebasEscena
         Assert.Equal("Canvas RA Apagada, Observador", Encendidos("Canvas RA Encendida", "Canvas RA Apagada", "ImageTarget", "Observador"));
         Assert.Same(pivote, camara.parent);
         Assert.Equal(pivote.position + new Vector3(0, 0, -113.6f), camara.position);
+        Apunta(pivote.forward, "ARCamera");
         Paso("Observador EncenderRA");
         Assert.Equal("Canvas RA Encendida", Encendidos("Canvas RA Encendida", "Canvas RA Apagada"));
         Assert.Null(O("ARCamera").transform.parent);
