@@ -23,7 +23,7 @@ public class PanelRotatorio : MonoBehaviour
         BotonRotar = Instantiate(PrefabRotar);
         //Especificar la posicion en la que se encuentra el prefab
         BotonRotar.transform.parent = Area.transform;
-        BotonRotar.transform.position = (Input.mousePosition);
+        BotonRotar.transform.position = Input.mousePosition;
         PosicionInicial = BotonRotar.transform.position.x;
 
     }
@@ -32,7 +32,7 @@ public class PanelRotatorio : MonoBehaviour
     {
 
         //El panel se posiciona en la misma posición que tiene el mouse o touch
-        BotonRotar.transform.position = (Input.mousePosition);
+        BotonRotar.transform.position = Input.mousePosition;
         //Determinar la distancia que hay desde el inicio del prefab hasta el final del prefab
         Distancia = BotonRotar.transform.position.x - PosicionInicial;
     }
