@@ -35,7 +35,7 @@ public class PanelesMenu : MonoBehaviour
         //Ocultar el menu lateral al navegar
         if (menu == false)
         {
-            panel.gameObject.SetActive(false);
+            panel.SetActive(false);
         }
     }
 

@@ -38,7 +38,6 @@ public class GameObject : Object
     public readonly Transform transform;
     public bool activeSelf { get; private set; } = true;
     public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-    public GameObject gameObject => this;
 
     public GameObject(string name)
     {
